@@ -185,7 +185,9 @@ namespace DBConnectionLayer
                     if (viewmodelClass.GetProperty(property.Name).GetValue(this, null) != null ||
                         objectWithPropertiesClass.GetProperty(property.Name).GetValue(comparisonObject, null) != null)
                     {
-                        if (viewmodelClass.GetProperty(property.Name).GetValue(this, null).ToString() != objectWithPropertiesClass.GetProperty(property.Name).GetValue(comparisonObject, null).ToString())
+                        if (viewmodelClass.GetProperty(property.Name).GetValue(this, null) == null ||
+                            objectWithPropertiesClass.GetProperty(property.Name).GetValue(comparisonObject, null) == null ||
+                            viewmodelClass.GetProperty(property.Name).GetValue(this, null).ToString() != objectWithPropertiesClass.GetProperty(property.Name).GetValue(comparisonObject, null).ToString())
                         {
                             return false;
                         }

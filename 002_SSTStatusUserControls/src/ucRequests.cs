@@ -62,6 +62,10 @@ namespace SSTStatus.UserControls
 
         void iPrint_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
+            if (OnReportRequest != null)
+            {
+                OnReportRequest(this, EventArgs.Empty);
+            }
 
             using (DevExpress.XtraReports.UI.XtraReport report = new rptWorklistByDay ())
             {
