@@ -1,8 +1,8 @@
 // Stand-in for Microsoft SQL Server: an ADO.NET provider that keeps each database in memory, one per
 // connection string, and answers the T-SQL that the DB layer sends. Registered by a host's App.config
 // under system.data/DbProviderFactories; the connection string names the catalog ("Initial Catalog")
-// and the table scripts ("Scripts", separated by ',', relative to the program's folder) run when the
-// database is first opened.
+// and the scripts ("Scripts", separated by ',', relative to the program's folder), which run when the
+// database is first opened, each statement ending with ';' or a GO line.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -51,7 +51,7 @@ namespace SqlServerStandIn
                         foreach (string script in ((string)scripts).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                         {
                             string text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, script.Trim()));
-                            foreach (string statement in Regex.Split(text, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                            foreach (string statement in Regex.Split(text, @"^\s*GO\s*$|;\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
                             {
                                 string sql = Regex.Replace(statement, "--.*$", "", RegexOptions.Multiline).Trim();
                                 if (sql != "")
@@ -139,7 +139,7 @@ namespace SqlServerStandIn
     sealed class Database
     {
         const RegexOptions Options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
-        const string Literal = @"N?'(?:[^']|'')*'|[^,()]+(?:\([^)]*\))?";
+        const string Literal = @"\s*(?:N?'(?:[^']|'')*'|[^,()]+(?:\([^)]*\))?)";
         public string Catalog;
         readonly DataSet tables = new DataSet { Locale = CultureInfo.InvariantCulture, CaseSensitive = false };
         int rowVersion;
