@@ -57,9 +57,11 @@ namespace Tests
             Assert.Equal(key.ToString(), Sql("SELECT MODALITY_ID FROM TBL_MODALITY WHERE MODALITY_NAME='CR02'"));
 
             Visit visit = new Visit { Name = "Иван O'Neil", Paid = true, Amount = 12.5m, ModalityId = 302 };
+            DBLayer.TransliterationTable['И'] = "I";
             int id = (int)visit.Save();
+            DBLayer.TransliterationTable.Clear();
             Assert.Equal(id, visit.Id);
-            Assert.Equal("&#1048;&#1074;&#1072;&#1085; O'Neil||1|12.5|302", Sql("SELECT NAME, VISIT_DATE, PAID, AMOUNT, MODALITY_ID FROM TBL_VISIT WHERE VISIT_ID=@p0", id));
+            Assert.Equal("I&#1074;&#1072;&#1085; O'Neil||1|12.5|302", Sql("SELECT NAME, VISIT_DATE, PAID, AMOUNT, MODALITY_ID FROM TBL_VISIT WHERE VISIT_ID=@p0", id));
             Assert.Equal(id + 1, new Visit().Save());
 
             // The database refuses a field that its table lacks.
