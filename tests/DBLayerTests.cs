@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using DBConnectionLayer;
 using SSTStatus.Business;
@@ -63,6 +64,14 @@ namespace Tests
             Assert.Equal(id, visit.Id);
             Assert.Equal("I&#1074;&#1072;&#1085; O'Neil||1|12.5|302", Sql("SELECT NAME, VISIT_DATE, PAID, AMOUNT, MODALITY_ID FROM TBL_VISIT WHERE VISIT_ID=@p0", id));
             Assert.Equal(id + 1, new Visit().Save());
+
+            // A double is written with a point, whatever the culture.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Visit weighed = new Visit { Weight = 72.5, ModalityId = 302 };
+            weighed.Save();
+            CultureInfo.CurrentCulture = culture;
+            Assert.Equal(72.5, DBLayer.GetObjectByKey<Visit>(weighed.Id, true).Weight);
 
             // The database refuses a field that its table lacks.
             Assert.Null(new Room { RoomName = "X" }.Save());

@@ -15,6 +15,7 @@ namespace Tests
         private DateTime _date;
         private bool _paid;
         private decimal _amount;
+        private double? _weight;
         private TBL_MODALITY _modality;
 
         [DBKey(true), DBFieldName("VISIT_ID")]
@@ -29,6 +30,8 @@ namespace Tests
         public decimal Amount { get { return _amount; } set { SetProperty("Amount", value, ref _amount); } }
         [DBFieldName("MODALITY_ID")]
         public int ModalityId { get { return _modalityId; } set { SetProperty("ModalityId", value, ref _modalityId); } }
+        [DBFieldName("WEIGHT")]
+        public double? Weight { get { return _weight; } set { SetProperty("Weight", value, ref _weight); } }
 
         public TBL_MODALITY Modality { get { GetProperty(ref _modality, ModalityId, false); return _modality; } }
     }

@@ -263,7 +263,7 @@ namespace DBConnectionLayer
                         }
                         pi.SetValue(this, Convert.ToDecimal(tempValue), null);
                     }
-                    else if ((pi.PropertyType == typeof(DBBaseObject)) && deep)
+                    else if (typeof(DBBaseObject).IsAssignableFrom(pi.PropertyType) && deep)
                     {
                         DBBaseObject obj = pi.GetValue(this, null) as DBBaseObject;
                         if (obj != null)
@@ -273,7 +273,7 @@ namespace DBConnectionLayer
                     }
                     else
                     {
-                        pi.SetValue(this, Convert.ChangeType(values[i], pi.PropertyType), null);
+                        pi.SetValue(this, Convert.ChangeType(values[i], Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType), null);
                     }
                 }
                 catch
@@ -452,7 +452,7 @@ namespace DBConnectionLayer
                     }
                     else
                     {
-                        propValue = pi.GetValue(this, null).ToString();
+                        propValue = pi.GetValue(this, null) == null ? string.Format("{0}", SqlDateTime.Null.ToSqlString()) : Convert.ToString(pi.GetValue(this, null), CultureInfo.InvariantCulture);
                     }
 
                     spParams.Add(f.dbfieldname, propValue);
@@ -491,8 +491,17 @@ namespace DBConnectionLayer
                 else
                 {
                     sr = connector.ExecuteCommend("AUTO_INS", "'" + myFields.Replace("'", "''") + "'");
+                    if (sr.Contains("ERROR"))
+                    {
+                        return null;
+                    }
                     kfValue = Convert.ToInt32(sr.Replace(Environment.NewLine, string.Empty));
                 } 
+
+                if (sr.Contains("ERROR"))
+                {
+                    return null;
+                }
 
                 if (keyPropInfo != null)
                 {

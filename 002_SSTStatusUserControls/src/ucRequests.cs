@@ -127,6 +127,8 @@ namespace SSTStatus.UserControls
             // decides the printed size.
             link.PrintingSystem.Document.AutoFitToPagesWidth = 0;
             link.PrintingSystem.ExportToPdf(path);
+            link.Dispose();
+            ps.Dispose();
             MessageBox.Show("File saved as: " + path);
             Process p = new Process();
             p.StartInfo = new ProcessStartInfo(path);

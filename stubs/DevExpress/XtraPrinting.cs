@@ -68,7 +68,7 @@ namespace DevExpress.XtraPrinting
         }
     }
 
-    public class PrintableComponentLink
+    public class PrintableComponentLink : Component
     {
         public PrintableComponentLink(PrintingSystem printingSystem) { PrintingSystem = printingSystem; }
 
