@@ -487,6 +487,10 @@ namespace DBConnectionLayer
                 {
                     kfValue = kfValueInc;
                     sr = connector.ExecuteCommend("EXE_ME", myFields);
+                    if (sr.Contains("ERROR"))
+                    {
+                        return null;
+                    }
                 }
                 else
                 {
@@ -497,11 +501,6 @@ namespace DBConnectionLayer
                     }
                     kfValue = Convert.ToInt32(sr.Replace(Environment.NewLine, string.Empty));
                 } 
-
-                if (sr.Contains("ERROR"))
-                {
-                    return null;
-                }
 
                 if (keyPropInfo != null)
                 {
