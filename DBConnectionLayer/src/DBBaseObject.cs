@@ -83,8 +83,7 @@ namespace DBConnectionLayer
             {
                 try
                 {
-                    object ks = GetType().GetProperties().FirstOrDefault(v => v.GetCustomAttributes(typeof(DBKey), true).Length != 0).GetValue(this, null);
-                    return ks;
+                    return GetType().GetProperties().FirstOrDefault(v => v.GetCustomAttributes(typeof(DBKey), true).Length != 0).GetValue(this, null);
                 }
                 catch
                 {
@@ -290,8 +289,6 @@ namespace DBConnectionLayer
         }
         private bool IsObjectUpToDate(DBBaseObject obj)
         {
-            int optLock = obj.OptiLock;
-
             string cmd = "SELECT Convert(int, OptiLock) FROM {0} WHERE {1}={2}";
 
             if (this.OptiLock != 0)
@@ -300,7 +297,7 @@ namespace DBConnectionLayer
 
                 string temp = _connector.ExecuteCommend("EXE_ME", cmd);
 
-                return (temp.Trim(Environment.NewLine.ToCharArray()) == optLock.ToString());
+                return (temp.Trim(Environment.NewLine.ToCharArray()) == obj.OptiLock.ToString());
             }
             else
             {
@@ -309,8 +306,6 @@ namespace DBConnectionLayer
         }
         public bool IsObjectUpToDate()
         {
-            int optLock = OptiLock;
-
             string cmd = "SELECT Convert(int, OptiLock) FROM {0} WHERE {1}={2}";
 
             if (this.OptiLock != 0)
@@ -319,7 +314,7 @@ namespace DBConnectionLayer
 
                 string temp = _connector.ExecuteCommend("EXE_ME", cmd);
 
-                return (temp.Trim(Environment.NewLine.ToCharArray()) == optLock.ToString());
+                return (temp.Trim(Environment.NewLine.ToCharArray()) == OptiLock.ToString());
             }
             else
             {
@@ -328,19 +323,15 @@ namespace DBConnectionLayer
         }
         public virtual object Save(PARISConnector connector)
         {
-            int nkn = 0;
+            int newKey = 0;
             DBTableName tn = null;
             bool autoGen = false;
-
-            Type objectType = GetType();
-            object[] att_TN = objectType.GetCustomAttributes(typeof(DBCommandName), true);
 
             PropertyInfo keyPropInfo = null;        
             
             Dictionary<string, string> spParams = new Dictionary<string, string>();
             string keyField = string.Empty;
             int kfValue = 0; //key field value
-            int kfValueInc = 0;
 
             object[] att_Table = GetType().GetCustomAttributes(typeof(DBTableName), true);
             if (att_Table.Length == 0)
@@ -372,18 +363,17 @@ namespace DBConnectionLayer
                             {
                                 try
                                 {
-                                    nkn = Convert.ToInt32(connector.ExecuteCommend("NEWID", tn.dbtablename));
-                                    kfValueInc = nkn;
+                                    newKey = Convert.ToInt32(connector.ExecuteCommend("NEWID", tn.dbtablename));
                                 }
                                 catch
                                 {
                                 }
-                                if (nkn == 0)
+                                if (newKey == 0)
                                 {
                                     return null;
                                 }
 
-                                pi.SetValue(this, Convert.ChangeType(nkn, pi.PropertyType), null);
+                                pi.SetValue(this, Convert.ChangeType(newKey, pi.PropertyType), null);
                             }
 
                         }
@@ -395,11 +385,11 @@ namespace DBConnectionLayer
 
             foreach (PropertyInfo pi in objProperties)
             {
-                object[] att_Key = pi.GetCustomAttributes(typeof(DBFieldName), true);
-                if (att_Key.Length != 0)
+                object[] att_Field = pi.GetCustomAttributes(typeof(DBFieldName), true);
+                if (att_Field.Length != 0)
                 {
                     String propValue = "";
-                    DBFieldName f = att_Key[0] as DBFieldName;
+                    DBFieldName f = att_Field[0] as DBFieldName;
                     
                     if (pi.Name == keyField)
                     {
@@ -428,7 +418,7 @@ namespace DBConnectionLayer
                         }
                         else
                         {
-                            propValue = string.Format("'{0}'", (Convert.ToDateTime(pi.GetValue(this, null)).ToString("yyyy-MM-dd HH:mm")));
+                            propValue = string.Format("'{0}'", dt.ToString("yyyy-MM-dd HH:mm"));
                         }
                     }
                     else if (pi.PropertyType == typeof(bool))
@@ -485,7 +475,7 @@ namespace DBConnectionLayer
 
                 if (!autoGen)
                 {
-                    kfValue = kfValueInc;
+                    kfValue = newKey;
                     sr = connector.ExecuteCommend("EXE_ME", myFields);
                     if (sr.Contains("ERROR"))
                     {
@@ -573,11 +563,8 @@ namespace DBConnectionLayer
         }
         public virtual bool Delete(PARISConnector connector)
         {
-            string keyField = string.Empty;
-            Object kfValue = null;
-
-            keyField = OriginalKeyField;
-            kfValue = KeyValue;
+            string keyField = OriginalKeyField;
+            Object kfValue = KeyValue;
 
             // if keyfield or key value is missing abort the function
             if (keyField == "" || kfValue == null)
@@ -586,17 +573,16 @@ namespace DBConnectionLayer
             }
 
             // Get the table name
-            object[] att_Command = GetType().GetCustomAttributes(typeof(DBTableName), true);
-            if (att_Command.Length == 0)
+            object[] att_Table = GetType().GetCustomAttributes(typeof(DBTableName), true);
+            if (att_Table.Length == 0)
             {
                 return false;
             }
 
-            DBTableName tn = att_Command[0] as DBTableName;
-            String deleteStatus = "0";
-            string mySqlAqr = string.Format("DELETE FROM {0} WHERE {1}={2}", tn.dbtablename, keyField, kfValue.ToString());
+            DBTableName tn = att_Table[0] as DBTableName;
+            string deleteQuery = string.Format("DELETE FROM {0} WHERE {1}={2}", tn.dbtablename, keyField, kfValue);
 
-            deleteStatus = connector.ExecuteCommend("EXE_ME", mySqlAqr);
+            String deleteStatus = connector.ExecuteCommend("EXE_ME", deleteQuery);
 
             DBGlobalCache.Remove(this);
             return deleteStatus.Replace(Environment.NewLine, "") == "1";
@@ -612,9 +598,9 @@ namespace DBConnectionLayer
             }
 
             PARISConnector connector = new PARISConnector();
-            string first = string.Format("select count(*) FROM INFORMATION_SCHEMA.COLUMNS where TABLE_NAME='{0}' and COLUMN_NAME='OptiLock'", OriginalTableName);
+            string countQuery = string.Format("select count(*) FROM INFORMATION_SCHEMA.COLUMNS where TABLE_NAME='{0}' and COLUMN_NAME='OptiLock'", OriginalTableName);
             
-            string countExisting = _connector.ExecuteCommend("EXE_ME", first);
+            string countExisting = _connector.ExecuteCommend("EXE_ME", countQuery);
 
             if (countExisting.Trim(Environment.NewLine.ToCharArray()) == "0" && GetType().BaseType == typeof(DBBaseObject))
             {
@@ -638,9 +624,9 @@ namespace DBConnectionLayer
 
             PARISConnector connector = new PARISConnector();
             
-            string ematch0 = connector.ExecuteCommend("EXE_ME", string.Format(tableExists, tn)); 
+            string tableCount = connector.ExecuteCommend("EXE_ME", string.Format(tableExists, tn)); 
 
-            if (ematch0.Replace(Environment.NewLine, "") == "0")
+            if (tableCount.Replace(Environment.NewLine, "") == "0")
             {
                 ergebnis += "   --> !!TABLE NOT EXISTING!!";
             }
@@ -657,13 +643,13 @@ namespace DBConnectionLayer
 
                         string cmd = string.Format(fieldExists, f.dbfieldname, tn);
 
-                        String ematch = connector.ExecuteCommend("EXE_ME", cmd);
+                        String fieldFound = connector.ExecuteCommend("EXE_ME", cmd);
 
-                        if (ematch.Replace(Environment.NewLine, "") == "1" && !ShowOnlyMissingItems)
+                        if (fieldFound.Replace(Environment.NewLine, "") == "1" && !ShowOnlyMissingItems)
                         {
                             ergebnis += Environment.NewLine + "   -->" + f.dbfieldname + ": OK";
                         }
-                        else if(ematch.Replace(Environment.NewLine, "") == "0")
+                        else if(fieldFound.Replace(Environment.NewLine, "") == "0")
                         {
                             ergebnis += Environment.NewLine + "   -->" + f.dbfieldname + ": !!MISSING!!";
                         }
