@@ -17,10 +17,10 @@ namespace DBConnectionLayer
         public static void Remove<T>(T item) where T : DBBaseObject
         {
             // Removing an absent key does nothing.
-            string v = item.KeyValue.ToString() + "~" + item.OriginalTableName;
-            if (_innerList.ContainsKey(v))
+            string cacheKey = item.KeyValue.ToString() + "~" + item.OriginalTableName;
+            if (_innerList.ContainsKey(cacheKey))
             {
-                _innerList.Remove(v);
+                _innerList.Remove(cacheKey);
             }
         }
         /// <summary>
@@ -30,25 +30,25 @@ namespace DBConnectionLayer
         public static T Add<T>(T item) where T : DBBaseObject
         {
             T data = default(T);
-            string v = item.KeyValue.ToString() + "~" + item.OriginalTableName;
-            if (!_innerList.ContainsKey(v))
+            string cacheKey = item.KeyValue.ToString() + "~" + item.OriginalTableName;
+            if (!_innerList.ContainsKey(cacheKey))
             {
-                _innerList.Add(v, new WeakReference(item));
+                _innerList.Add(cacheKey, new WeakReference(item));
                 data = item;
             }
             else
             {
-                data = _innerList[v].Target as T;
+                data = _innerList[cacheKey].Target as T;
                 if (data == null)
                 {
                     // The earlier record was collected, so the entry is reused for the new one.
-                    _innerList[v].Target = item;
+                    _innerList[cacheKey].Target = item;
                     data = item;
                 }
                 else if (data.OptiLock != item.OptiLock)
                 {
-                    _innerList[v].Target = item;
-                    data = _innerList[v].Target as T;
+                    _innerList[cacheKey].Target = item;
+                    data = _innerList[cacheKey].Target as T;
                 }
                 else
                     cacheHiRate++;
