@@ -67,12 +67,12 @@ namespace SSTStatus.UserControls
                 OnReportRequest(this, EventArgs.Empty);
             }
 
-            using (DevExpress.XtraReports.UI.XtraReport report = new rptWorklistByDay ())
+            using (rptWorklistByDay report = new rptWorklistByDay ())
             {
                 // Tag is set by whoever hosts this control. When it is not a TBL_MODALITY, the AET
                 // text is left empty.
                 TBL_MODALITY modality = Tag as TBL_MODALITY;
-                ((rptWorklistByDay)report).xrCriteria.Text = string.Format ( "Criteria: <Same as per current tab page>, AET: {0}" , modality == null ? "" : modality.ModalityName ) ;
+                report.xrCriteria.Text = string.Format ( "Criteria: <Same as per current tab page>, AET: {0}" , modality == null ? "" : modality.ModalityName ) ;
                 // The report binds to the same collection the grid shows. It does not use the
                 // grid's own sort.
                 report.DataSource = gridRequests.DataSource;
