@@ -6,7 +6,7 @@ namespace DBConnectionLayer
     /// <summary>
     /// Use this attribute to indicate the DBFieldName if different from the property name or to control copying.
     /// 
-    /// Local duplicates of database table rows can be made using DBBaseObject.MakeCopyOf.  The default behaviour is to
+    /// Local duplicates of database table rows can be made using DBGlobalCache.Replace.  The default behaviour is to
     /// duplicate all fields, as if [DBFieldName(.., true)] had been set.  To suppress
     /// field copying, use [DBFieldName(..., false)]
     /// </summary>
@@ -34,7 +34,7 @@ namespace DBConnectionLayer
         /// Specify the DB field name and whether it is subject to copying
         /// </summary>
         /// <param name="custom">custom field name</param>
-        /// <param name="makeCopy">is the field element of a MakeCopyOf?</param>
+        /// <param name="makeCopy">is the field copied by DBGlobalCache.Replace?</param>
         public DBFieldName(string custom, bool makeCopy)
         {
             this.dbfieldname = custom;

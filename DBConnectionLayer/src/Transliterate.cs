@@ -17,8 +17,7 @@ namespace DBConnectionLayer
     public class Transliterate : System.Attribute
     {
         /// <summary>
-        /// This field is never assigned by the constructor shown, so it stays null on every
-        /// instance.
+        /// No constructor assigns this field, so it stays null on every instance.
         /// </summary>
         public readonly string encodeunicode;
         /// <summary>
